@@ -1,0 +1,8 @@
+// Stand-in for the engine's UI text: it holds the string that would be drawn.
+namespace UnityEngine.UI
+{
+    public class Text : Component
+    {
+        public string text = "";
+    }
+}
