@@ -59,15 +59,11 @@ namespace CompleteProject
             int spawnPointIndex = 0;
 
             float minX = -20;
-            float maxX = 20;
-            float minZ = -20;
-            float maxZ = 20;
 
             // Integer division, so howMany must be at least 1. With 30 dancers 40 / 30 = 1, so the
             // x targets run -19, -18, ... 10 along z = 0. Above 40 dancers the step is 0 and all
             // share x = -20.
             float incX = (40u / howMany);
-            float incZ = (40u / howMany);
 
             while (howMany > 0)
             {
@@ -130,7 +126,7 @@ namespace CompleteProject
                 float x = Random.Range(-20f, 20f);
                 float z = Random.Range(-20f, 20f);
                 Vector3 position = new Vector3(x, 0, z);
-                GameObject go = Instantiate(coinPrefab, position, Quaternion.identity) as GameObject;
+                Instantiate(coinPrefab, position, Quaternion.identity);
 
                 ++coinOnFloor;
             }
@@ -397,15 +393,14 @@ namespace CompleteProject
         {
             Debug.Log("SetDancerPatternLetter_c()");
             int cnt = dancerMovementScriptArray.Count;
-            int mainToothCnt = cnt;
             if (letterF_Frequency <= 0 || dancersTransform == null || dancersTransform.Count == 0)
                 return;
 
-            float normalizedIndex = 1f / mainToothCnt;
+            float normalizedIndex = 1f / cnt;
             int i = 0;
             int splineIndex = 0;
             Vector3 newDestination;
-            while (i < mainToothCnt)
+            while (i < cnt)
             {
                 newDestination = letter_c_HookSpline.GetPoint(splineIndex * normalizedIndex);
                 ((DancerMovement)dancerMovementScriptArray[i]).SetNextDestination(newDestination);
