@@ -290,14 +290,14 @@ namespace CompleteProject
             // group.
             normalizedIndex = 1f / barToothCnt;
 
-            int barStartIndex = 0;
+            int barSplineIndex = 0;
             while(i < cnt)
             {
-                Vector3 pos = letter_F_Bar_Spline.GetPoint(barStartIndex * normalizedIndex);
+                Vector3 pos = letter_F_Bar_Spline.GetPoint(barSplineIndex * normalizedIndex);
                 ((DancerMovement)dancerMovementScriptArray[i]).SetNextDestination(pos);
 
                 ++i;
-                ++barStartIndex;
+                ++barSplineIndex;
             }
 
             // Reset last, so arrivals reported for the previous letter are not counted against
@@ -332,14 +332,14 @@ namespace CompleteProject
 
             normalizedIndex = 1f / barToothCnt;
 
-            int barStartIndex = 0;
+            int barSplineIndex = 0;
             while (i < cnt)
             {
-                Vector3 pos = letter_a_BarSpline.GetPoint(barStartIndex * normalizedIndex);
+                Vector3 pos = letter_a_BarSpline.GetPoint(barSplineIndex * normalizedIndex);
                 ((DancerMovement)dancerMovementScriptArray[i]).SetNextDestination(pos);
 
                 ++i;
-                ++barStartIndex;
+                ++barSplineIndex;
             }
 
             arrivedDancerCnt = 0;
@@ -372,14 +372,14 @@ namespace CompleteProject
 
             normalizedIndex = 1f / barToothCnt;
 
-            int barStartIndex = 0;
+            int barSplineIndex = 0;
             while (i < cnt)
             {
-                Vector3 pos = letter_b_BarSpline.GetPoint(barStartIndex * normalizedIndex);
+                Vector3 pos = letter_b_BarSpline.GetPoint(barSplineIndex * normalizedIndex);
                 ((DancerMovement)dancerMovementScriptArray[i]).SetNextDestination(pos);
 
                 ++i;
-                ++barStartIndex;
+                ++barSplineIndex;
             }
 
             arrivedDancerCnt = 0;
@@ -461,14 +461,14 @@ namespace CompleteProject
 
             normalizedIndex = 1f / barToothCnt;
 
-            int barStartIndex = 0;
+            int barSplineIndex = 0;
             while (i < cnt)
             {
-                Vector3 pos = letter_o_RightSpline.GetPoint(barStartIndex * normalizedIndex);
+                Vector3 pos = letter_o_RightSpline.GetPoint(barSplineIndex * normalizedIndex);
                 ((DancerMovement)dancerMovementScriptArray[i]).SetNextDestination(pos);
 
                 ++i;
-                ++barStartIndex;
+                ++barSplineIndex;
             }
 
             arrivedDancerCnt = 0;
@@ -501,14 +501,14 @@ namespace CompleteProject
 
             normalizedIndex = 1f / barToothCnt;
 
-            int barStartIndex = 0;
+            int barSplineIndex = 0;
             while (i < cnt)
             {
-                Vector3 pos = letter_k_BarSpline.GetPoint(barStartIndex * normalizedIndex);
+                Vector3 pos = letter_k_BarSpline.GetPoint(barSplineIndex * normalizedIndex);
                 ((DancerMovement)dancerMovementScriptArray[i]).SetNextDestination(pos);
 
                 ++i;
-                ++barStartIndex;
+                ++barSplineIndex;
             }
 
             arrivedDancerCnt = 0;
